@@ -5,14 +5,12 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using DizzyApp.Client.Pages.Participant.Start;
 using DizzyApp.Components.StudyParticipants;
-using DizzyApp.ViewModels.Admin.ParticipantManager;
 using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Localization;
 using MatBlazor;
 using DizzyApp.Client.Shared;
 using Translation = DizzyApp.Translations.Resources.Translation;
-using DizzyApp.Client.Components;
 
 namespace DizzyApp.Client.Pages
 {

@@ -23,7 +23,7 @@ namespace DizzyApp.Client.Pages.Participant.WeeklyTasks
     public class Index : BasePage, IDisposable
     {
        
-        [Inject] private ViewModels.Interfaces.IWeeklyTaskViewModel _viewModel { get; set; }
+        [Inject] private DizzyApp.ViewModels.Interfaces.IWeeklyTaskViewModel _viewModel { get; set; }
 
         [Inject] private IStringLocalizer<Translation> GetTranslation { get; set; }
 

@@ -1,0 +1,8 @@
+namespace DizzyApp.Components.Shared.Wizard
+{
+    public enum WizardType
+    {
+        DizzinessSchool,
+        DizzinessTest
+    }
+}

@@ -1,0 +1,7 @@
+namespace DizzyApp.Core.Models
+{
+    public class AdminUser
+    {
+        public string Email { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DizzyApp.Core.Models
+{
+    public enum ContactChannel
+    {
+        None,
+        Sms,
+        Email
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace DizzyApp.Core.Models
+{
+    public class UserNotificationTime
+    {
+        public TimeSpan Time { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace DizzyApp.Core.Models
+{
+    public class WeeklyEvaluation
+    {
+    }
+}

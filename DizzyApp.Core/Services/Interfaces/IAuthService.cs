@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace DizzyApp.Core.Services.Interfaces
+{
+    public interface IAuthService
+    {
+        Task<string> GetUserId();
+    }
+}

@@ -1,0 +1,9 @@
+using DizzyApp.Core.Models;
+
+namespace DizzyApp.Core.Services.Interfaces
+{
+    public interface ITaskNavigationService
+    {
+        string GetPathByTask(StudyParticipantWeeklyTask task);
+    }
+}

@@ -1,0 +1,19 @@
+using DizzyApp.Core.Models;
+using FluentValidation;
+
+namespace DizzyApp.Core.Validators
+{
+    /// <summary>
+    /// Contact details are checked only for the chosen channel, and storing them needs consent.
+    /// </summary>
+    public class UserSettingsValidator : AbstractValidator<UserSettings>
+    {
+        public UserSettingsValidator()
+        {
+            RuleFor(p => p.Email).EmailAddress().NotEmpty().When(p => p.ContactChannel == ContactChannel.Email);
+            RuleFor(p => p.TelephoneNumber).NotEmpty().When(p => p.ContactChannel == ContactChannel.Sms);
+            RuleFor(p => p.ConsentStoringContactInformation).Equal(true)
+                .When(p => p.ContactChannel is ContactChannel.Sms or ContactChannel.Email);
+        }
+    }
+}

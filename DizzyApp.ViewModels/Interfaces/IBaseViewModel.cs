@@ -1,0 +1,8 @@
+using System.ComponentModel;
+
+namespace DizzyApp.ViewModels.Interfaces
+{
+    public interface IBaseViewModel : INotifyPropertyChanged
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace DizzyApp.ViewModels.Interfaces
+{
+    public interface IExerciseInformationViewModel : IBaseViewModel
+    {
+    }
+}
