@@ -29,6 +29,7 @@ namespace DizzyApp.Client.Pages.Participant.Settings
         private readonly List<ContactChannel?> _contactChannels = new();
         
         private bool _showSettingsSaved;
+        private string _jumpToWeek = "1";
         private FluentValidationValidator _fluentValidationValidator = null!;
         private EditContext _editContext = null!;
 
