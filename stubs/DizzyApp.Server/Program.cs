@@ -4,12 +4,14 @@ using DizzyApp.Server;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
 
 var builder = WebApplication.CreateBuilder(args);
 builder.WebHost.UseStaticWebAssets();
+builder.Services.AddSingleton<Store>();
 var app = builder.Build();
 
-var store = new Store();
+var store = app.Services.GetRequiredService<Store>();
 store.Admins.Add(new AdminUser { Email = app.Configuration["FirstAdmin"] });
 
 app.UseBlazorFrameworkFiles();
