@@ -11,7 +11,7 @@ namespace DizzyApp.Core.Extensions
     public static class EnumDisplayNameExtension
     {
         public static string GetTranslatedName(this Enum value) =>
-            Translation.ResourceManager.GetString($"{value.GetType().Name}_{value}") ?? value.ToString();
+            Translation.ResourceManager.GetString($"{value.GetType().Name}_{value}");
 
         /// <summary>
         /// The exercise's instructions as HTML.

@@ -1,4 +1,5 @@
 using DizzyApp.Core.Models;
+using DizzyApp.Translations.Resources;
 using FluentValidation;
 
 namespace DizzyApp.Core.Validators
@@ -10,9 +11,11 @@ namespace DizzyApp.Core.Validators
     {
         public UserSettingsValidator()
         {
-            RuleFor(p => p.Email).EmailAddress().NotEmpty().When(p => p.ContactChannel == ContactChannel.Email);
-            RuleFor(p => p.TelephoneNumber).NotEmpty().When(p => p.ContactChannel == ContactChannel.Sms);
-            RuleFor(p => p.ConsentStoringContactInformation).Equal(true)
+            RuleFor(p => p.Email).EmailAddress().NotEmpty().WithMessage(Translation.InvalidEmail)
+                .When(p => p.ContactChannel == ContactChannel.Email);
+            RuleFor(p => p.TelephoneNumber).NotEmpty().WithMessage(Translation.TelephoneNumberRequired)
+                .When(p => p.ContactChannel == ContactChannel.Sms);
+            RuleFor(p => p.ConsentStoringContactInformation).Equal(true).WithMessage(Translation.ConsentRequired)
                 .When(p => p.ContactChannel is ContactChannel.Sms or ContactChannel.Email);
         }
     }

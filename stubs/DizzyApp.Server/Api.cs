@@ -77,8 +77,8 @@ namespace DizzyApp.Server
             }));
 
             app.MapGet("/DizzinessTest/GetLatestTrainingProgramByUserId", (string userId) =>
-                ForParticipant(userId, record => record.Programs.GroupBy(p => p.WeekNumber)
-                    .OrderBy(g => g.Key).LastOrDefault()?.ToList() ?? new List<TrainingProgram>()));
+                ForParticipant(userId, record => record.Programs
+                    .Where(p => p.WeekNumber == record.Tests.LastOrDefault()?.WeekNumber).ToList()));
             app.MapPost("/DizzinessTest/SaveDizzinessTest", (List<DizzinessTest> tests) => Locked(() =>
             {
                 store.SaveDizzinessTests(tests);
