@@ -11,7 +11,8 @@ namespace DizzyApp.Core.Validators
     {
         public UserSettingsValidator()
         {
-            RuleFor(p => p.Email).EmailAddress().NotEmpty().WithMessage(Translation.InvalidEmail)
+            RuleFor(p => p.Email).Cascade(CascadeMode.Stop)
+                .NotEmpty().WithMessage(Translation.InvalidEmail).EmailAddress().WithMessage(Translation.InvalidEmail)
                 .When(p => p.ContactChannel == ContactChannel.Email);
             RuleFor(p => p.TelephoneNumber).NotEmpty().WithMessage(Translation.TelephoneNumberRequired)
                 .When(p => p.ContactChannel == ContactChannel.Sms);

@@ -79,7 +79,7 @@ namespace DizzyApp.Tests
             cut.Find("input[type=checkbox]").Change(true);
             cut.Find("form").Submit();
 
-            cut.WaitForAssertion(() => Assert.Single(cut.FindAll(".validation-errors li")), Wait);
+            cut.WaitForAssertion(() => Assert.Equal(Translation.InvalidEmail, Assert.Single(cut.FindAll(".validation-errors li")).TextContent), Wait);
             Assert.Null(record.Settings.Email);
 
             cut.Find("input[type=email]").Change("anna@example.com");

@@ -16,7 +16,7 @@ namespace DizzyApp.Client.Pages.Participant.Settings
 {
     [Authorize]
     [Route("/participant/settings")]
-    public partial class Index : BasePage
+    public partial class Index : BasePage, IDisposable
     {
         [Inject] private NavigationManager _navigationManager { get; set; } = null!;
         [Inject] private IUserSettingsViewModel _vm { get; set; } = null!;
