@@ -20,7 +20,3 @@ app.MapSignIn(store);
 app.MapApi(store);
 app.MapFallbackToFile("index.html");
 app.Run();
-
-public partial class Program
-{
-}
