@@ -8,6 +8,8 @@ using DizzyApp.Client.Shared;
 using DizzyApp.Core.Enumerations;
 using DizzyApp.Core.Extensions;
 using DizzyApp.Translations.Resources;
+using Microsoft.AspNetCore.Components.WebAssembly.Authentication;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 using Index = DizzyApp.Client.Pages.Index;
 using Exercises = DizzyApp.Client.Pages.Participant.ExcerciseInformation;
@@ -116,16 +118,36 @@ namespace DizzyApp.Tests
         }
 
         [Fact]
-        public void BackButtonReturnsToThePreviousPage()
+        public void BackButtonReturnsFromAnExerciseToTheList()
         {
-            Navigation.NavigateTo("/participant/faq");
-            Render<Client.Pages.Participant.FAQ.Index>();
+            Navigation.NavigateTo("/participant/exerciseinformation");
+            Render<Exercises.Index>();
             Navigation.NavigateTo("/participant/exerciseinformation/1");
 
-            var cut = Render<NavigateBackBtn>();
+            var cut = Render<Exercises.Detail>(p => p.Add(d => d.Id, 1));
             cut.Find("button").Click();
 
-            Assert.Equal("http://localhost/participant/faq", Navigation.Uri);
+            Assert.Equal("http://localhost/participant/exerciseinformation", Navigation.Uri);
+        }
+
+        [Fact]
+        public void MenuLogsInAndOut()
+        {
+            Services.AddOidcAuthentication(options => options.ProviderOptions.Authority = "http://localhost/");
+            // The real authentication service, beside bunit's test authentication state.
+            Services.AddScoped<IRemoteAuthenticationService<RemoteAuthenticationState>>(services => ActivatorUtilities
+                .CreateInstance<RemoteAuthenticationService<RemoteAuthenticationState, RemoteUserAccount, OidcProviderOptions>>(services));
+            JSInterop.Mode = JSRuntimeMode.Loose;
+            Assert.Equal(Translation.LogIn, Render<MatRightMenuSmall>().Find("li").TextContent);
+
+            Auth.SetAuthorized("anna");
+            var menu = Render<MatRightMenuSmall>();
+            Assert.Equal(Translation.LogOut, menu.Find("li").TextContent);
+            menu.Find("li").Click();
+            Assert.Equal("http://localhost/authentication/logout", Navigation.Uri);
+
+            var loggedOut = Render<Authentication>(p => p.Add(a => a.Action, "logged-out"));
+            loggedOut.WaitForAssertion(() => Assert.Equal(Translation.LogOutSucceeded, loggedOut.Markup), Wait);
         }
     }
 }

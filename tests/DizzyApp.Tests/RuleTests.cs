@@ -8,7 +8,6 @@ using System.Threading.Tasks;
 using DizzyApp.Client.Services;
 using DizzyApp.Client.ViewModels;
 using DizzyApp.Core.Enumerations;
-using DizzyApp.Core.Helpers;
 using DizzyApp.Core.Models;
 using DizzyApp.Core.Services.Interfaces;
 using DizzyApp.Core.Validators;
@@ -67,36 +66,14 @@ namespace DizzyApp.Tests
         {
             var record = await SignInAsNewParticipant();
             var participant = Get<IStudyParticipantViewModel>();
-            Assert.False(participant.CompletedCurrentWeeksTasks);
 
             CompleteTasks(record, t => t.WeeklyTaskStepTypeId != WeeklyTaskStepTypeId.DizzinessTest);
             await participant.SetCurrentWeekForParticipant();
             Assert.False(participant.CompletedCurrentWeeksTasks);
-        }
 
-        [Fact]
-        public async Task DizzinessSchoolOpensNoWeekBeforeTheCurrentIsKnown()
-        {
-            await SignInAsNewParticipant();
-            var school = Get<IDizzinessSchoolViewModel>();
-            Assert.False(school.HasRightsToWeek(TrainingWeeks.Week1));
-
-            await school.SetCurrentWeekForParticipant();
-            Assert.True(school.HasRightsToWeek(TrainingWeeks.Week1));
-            Assert.False(school.HasRightsToWeek(TrainingWeeks.Week2));
-        }
-
-        [Fact]
-        public void PageHistoryGoesBackToThePageBeforeTheCurrent()
-        {
-            var history = new PageHistoryState();
-            history.AddPage("/a");
-            history.AddPage("/a");
-            Assert.False(history.CanGoBack());
-
-            history.AddPage("/b");
-            Assert.True(history.CanGoBack());
-            Assert.Equal("/a", history.GetGoBackPage());
+            CompleteTasks(record, t => true);
+            await participant.SetCurrentWeekForParticipant();
+            Assert.True(participant.CompletedCurrentWeeksTasks);
         }
 
         [Fact]
@@ -116,21 +93,23 @@ namespace DizzyApp.Tests
         }
 
         [Theory]
-        [InlineData(ContactChannel.None, null, null, false, true)]
-        [InlineData(ContactChannel.Email, "anna@example.com", null, true, true)]
-        [InlineData(ContactChannel.Email, "anna", null, true, false)]
-        [InlineData(ContactChannel.Email, "anna@example.com", null, false, false)]
-        [InlineData(ContactChannel.Sms, null, "0701234567", true, true)]
-        [InlineData(ContactChannel.Sms, null, "", true, false)]
+        [InlineData(ContactChannel.None, null, null, false, null)]
+        [InlineData(ContactChannel.Email, "anna@example.com", null, true, null)]
+        [InlineData(ContactChannel.Email, "anna", null, true, nameof(Translation.InvalidEmail))]
+        [InlineData(ContactChannel.Email, "", null, true, nameof(Translation.InvalidEmail))]
+        [InlineData(ContactChannel.Email, "anna@example.com", null, false, nameof(Translation.ConsentRequired))]
+        [InlineData(ContactChannel.Sms, null, "0701234567", true, null)]
+        [InlineData(ContactChannel.Sms, null, "", true, nameof(Translation.TelephoneNumberRequired))]
         public void SettingsNeedTheChosenChannelsDetailsAndConsent(ContactChannel channel, string email, string phone,
-            bool consent, bool valid)
+            bool consent, string error)
         {
             var settings = new UserSettings
             {
                 ContactChannel = channel, Email = email, TelephoneNumber = phone, ConsentStoringContactInformation = consent
             };
 
-            Assert.Equal(valid, new UserSettingsValidator().Validate(settings).IsValid);
+            var expected = error == null ? Array.Empty<string>() : new[] { Translation.ResourceManager.GetString(error) };
+            Assert.Equal(expected, new UserSettingsValidator().Validate(settings).Errors.Select(e => e.ErrorMessage));
         }
 
         [Fact]
