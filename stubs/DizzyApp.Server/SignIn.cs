@@ -1,6 +1,7 @@
 // Stand-in for the missing sign-in service: the OpenID Connect endpoints that the client's OIDC library
 // calls. It asks only for a username (an admin's email or a participant's username), with no password.
 using System;
+using System.Buffers.Text;
 using System.Collections.Concurrent;
 using System.Linq;
 using System.Net;
@@ -41,7 +42,7 @@ namespace DizzyApp.Server
             // Sends the browser back to the client with a one-time code for the signed-in user.
             IResult RedirectWithCode(IQueryCollection query, SignedInUser user)
             {
-                var code = Base64Url(RandomNumberGenerator.GetBytes(32));
+                var code = Base64Url.EncodeToString(RandomNumberGenerator.GetBytes(32));
                 Codes[code] = user with { Nonce = query["nonce"] };
                 return Results.Redirect($"{query["redirect_uri"]}?code={code}&state={Uri.EscapeDataString(query["state"])}");
             }
@@ -72,7 +73,11 @@ namespace DizzyApp.Server
                 {
                     keys = new[]
                     {
-                        new { kty = "RSA", use = "sig", alg = "RS256", kid = "stub", n = Base64Url(parameters.Modulus), e = Base64Url(parameters.Exponent) }
+                        new
+                        {
+                            kty = "RSA", use = "sig", alg = "RS256", kid = "stub",
+                            n = Base64Url.EncodeToString(parameters.Modulus), e = Base64Url.EncodeToString(parameters.Exponent)
+                        }
                     }
                 });
             });
@@ -102,7 +107,7 @@ namespace DizzyApp.Server
                 var form = await context.Request.ReadFormAsync();
                 if (!Codes.TryRemove(form["code"].ToString(), out var user))
                     return Results.BadRequest(new { error = "invalid_grant" });
-                var accessToken = Base64Url(RandomNumberGenerator.GetBytes(32));
+                var accessToken = Base64Url.EncodeToString(RandomNumberGenerator.GetBytes(32));
                 AccessTokens[accessToken] = user;
                 var now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
                 var idToken = Jwt(new
@@ -144,14 +149,11 @@ namespace DizzyApp.Server
 
         private static string Jwt(object payload)
         {
-            var header = Base64Url(Encoding.UTF8.GetBytes("""{"alg":"RS256","typ":"JWT","kid":"stub"}"""));
-            var body = Base64Url(JsonSerializer.SerializeToUtf8Bytes(payload));
+            var header = Base64Url.EncodeToString(Encoding.UTF8.GetBytes("""{"alg":"RS256","typ":"JWT","kid":"stub"}"""));
+            var body = Base64Url.EncodeToString(JsonSerializer.SerializeToUtf8Bytes(payload));
             var signature = Key.SignData(Encoding.ASCII.GetBytes(header + "." + body), HashAlgorithmName.SHA256,
                 RSASignaturePadding.Pkcs1);
-            return $"{header}.{body}.{Base64Url(signature)}";
+            return $"{header}.{body}.{Base64Url.EncodeToString(signature)}";
         }
-
-        private static string Base64Url(byte[] bytes) =>
-            Convert.ToBase64String(bytes).TrimEnd('=').Replace('+', '-').Replace('/', '_');
     }
 }
