@@ -61,7 +61,7 @@ namespace DizzyApp.Client.ViewModels
         /// Throws NullReferenceException if CurrentTrainingWeek has not been loaded.
         /// </summary>
         public bool ReadyToDoDizzinessTest =>
-            CurrentTrainingWeek.StudyParticipantTrainingSteps.Any(p =>
+            !CurrentTrainingWeek.StudyParticipantTrainingSteps.Any(p =>
                 p.Completed == false &&
                 p.WeeklyTaskStepTypeId != WeeklyTaskStepTypeId.DizzinessTest);
 

@@ -54,11 +54,11 @@ namespace DizzyApp.Tests
             await weeklyTask.Initialize();
             Assert.Equal(new[] { "/participant/abouttheresearch", "/participant/contact", "/participant/settings",
                 "/participant/exerciseinformation", "/participant/dizzinessschool/1" }, weeklyTask.WeeklyTaskStepsList.Select(s => s.NavigationPath));
-            Assert.True(weeklyTask.ReadyToDoDizzinessTest);
+            Assert.False(weeklyTask.ReadyToDoDizzinessTest);
 
             CompleteTasks(record, t => t.WeeklyTaskStepTypeId != WeeklyTaskStepTypeId.DizzinessTest);
             await weeklyTask.Initialize();
-            Assert.False(weeklyTask.ReadyToDoDizzinessTest);
+            Assert.True(weeklyTask.ReadyToDoDizzinessTest);
         }
 
         [Fact]

@@ -113,8 +113,8 @@ namespace DizzyApp.Client.Pages.Participant.WeeklyTasks
 				builder.AddAttribute(41, "Href", "/participant/dizzinesstest");
 				builder.AddAttribute(42, "Class", "normal");
 				builder.AddAttribute(43, "Raised", true);
-				// The button is disabled exactly when ReadyToDoDizzinessTest is true.
-				builder.AddAttribute(44, "Disabled", _viewModel.ReadyToDoDizzinessTest);
+				// The button is disabled exactly when ReadyToDoDizzinessTest is false.
+				builder.AddAttribute(44, "Disabled", !_viewModel.ReadyToDoDizzinessTest);
 				builder.AddAttribute(45, "ChildContent", (RenderFragment)(content =>
 					content.AddContent(46, (string)GetTranslation[Translation.DoDizzinessTest])));
 				builder.CloseComponent();
