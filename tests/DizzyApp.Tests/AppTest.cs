@@ -25,6 +25,9 @@ namespace DizzyApp.Tests
         protected readonly Store Store = Server.Services.GetRequiredService<Store>();
         protected readonly BunitAuthorizationContext Auth;
 
+        // Started once here, so test classes that run side by side share one host and its store.
+        static AppTest() => Server.StartServer();
+
         protected AppTest()
         {
             Services.AddSingleton(Http);
